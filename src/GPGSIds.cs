@@ -1,0 +1,18 @@
+/// <summary>
+/// Const values are copied into calling code at compile time, so changing one needs its callers
+/// recompiled.
+/// </summary>
+public static class GPGSIds
+{
+	public const string achievement_achievement1 = "YOUR_ACHIEVEMENT_1_ID";
+
+	public const string achievement_achievement2 = "YOUR_ACHIEVEMENT_2_ID";
+
+	public const string achievement_achievement3 = "YOUR_ACHIEVEMENT_3_ID";
+
+	public const string achievement_achievement4 = "YOUR_ACHIEVEMENT_4_ID";
+
+	public const string achievement_achievement5 = "YOUR_ACHIEVEMENT_5_ID";
+
+	public const string leaderboard_high_scores = "YOUR_LEADERBOARD_ID";
+}
