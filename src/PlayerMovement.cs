@@ -47,12 +47,12 @@ public class PlayerMovement : MonoBehaviour
 
 	/// <summary>
 	/// Forward motion scales with speed squared, and gravity is applied only as a per-step offset.
-	/// x is then forced to lanePosition, which stays 0, so currentLane changes have no visible
-	/// effect here.
+	/// x is then set to the position of currentLane.
 	/// </summary>
 	private void MovePlayer()
 	{
 		thisPosition = thisTranfrom.position;
+		lanePosition = lanePositions[currentLane];
 		speed = Mathf.Lerp(speed, Maxspeed, speedChangeTime);
 		currentSpeed = speed;
 		moveDirection = new Vector3(0f, 0f, Time.deltaTime * 10f * speed);
