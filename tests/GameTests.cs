@@ -89,7 +89,7 @@ public class GameTests : SceneTest
 		for (int i = 0; i < 20; i++)
 		{
 			Engine.Frame();
-			top = Mathf.Clamp(Runner.position.y, top, 100f);
+			top = System.Math.Max(top, Runner.position.y);
 		}
 		Assert.InRange(top, game.player.jumpHeight, game.player.jumpHeight + game.player.jumpSpeed);
 		Assert.DoesNotContain("JUMP", Printed(() => Do("swipe up")));
