@@ -215,7 +215,7 @@ public class PlayerController : MonoBehaviour
 	public void PullBack()
 	{
 		// Mathf.Clamp between 0 and z-10 places the runner at least 10 units back and never below
-		// z=0.
+		// z=0; within 10 units of the start it stops at 0.
 		float minZ = base.transform.position.z - 10f;
 		for (int i = 0; i < 20; i++)
 		{
@@ -224,7 +224,7 @@ public class PlayerController : MonoBehaviour
 			moveDirection *= 0f - speed;
 			playerController.Move(moveDirection * Time.deltaTime);
 		}
-		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, Mathf.Clamp(base.transform.position.z, 0f, minZ));
+		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, Mathf.Clamp(base.transform.position.z, 0f, Mathf.Max(0f, minZ)));
 	}
 
 	public void JumpUp()

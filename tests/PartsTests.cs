@@ -46,7 +46,12 @@ public class PartsTests : SceneTest
 		Assert.Equal(10f, first.minimum);
 		second.gameObject.SetActive(true);
 		Engine.Run(0.5f);
-		Assert.Equal(1f - first.transform.position.x / 10f, second.transform.position.x / 100f, 1);
+		Assert.Equal(1f - first.transform.position.x / 10f, second.transform.position.x / 100f, 0.02f);
+		// Both active when the sweep ends: t still takes two seconds, and both turn.
+		Engine.Run(2.6f);
+		Assert.Equal(0f, first.minimum);
+		Assert.Equal(100f, second.minimum);
+		Assert.Equal(first.transform.position.x / 10f, 1f - second.transform.position.x / 100f, 0.02f);
 	}
 
 	static Interpolation Sweep(float minimum, float maximum)
