@@ -599,7 +599,7 @@ public class HurdlesSpawner : MonoBehaviour
 		{
 			nextType = HURDLTYPE.BARRIER;
 		}
-		else if (lastHurdle != 0)
+		else if (lastHurdle != HURDLTYPE.VEHICLE)
 		{
 			nextType = HURDLTYPE.MOVINGVEHICLES;
 		}
