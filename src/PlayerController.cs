@@ -221,7 +221,7 @@ public class PlayerController : MonoBehaviour
 		{
 			moveDirection = new Vector3(0f, 0f, Time.deltaTime * speed);
 			moveDirection = base.transform.TransformDirection(moveDirection);
-			moveDirection *= 0f - speed;
+			moveDirection *= -speed;
 			playerController.Move(moveDirection * Time.deltaTime);
 		}
 		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, Mathf.Clamp(base.transform.position.z, 0f, Mathf.Max(0f, minZ)));
