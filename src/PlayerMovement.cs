@@ -22,7 +22,7 @@ public class PlayerMovement : MonoBehaviour
 
 	public Vector3 moveDirection;
 
-	private Transform thisTranfrom;
+	private Transform thisTransform;
 
 	private Vector3 thisPosition;
 
@@ -31,7 +31,7 @@ public class PlayerMovement : MonoBehaviour
 	private void Awake()
 	{
 		moveDirection = base.transform.TransformDirection(base.transform.forward);
-		thisTranfrom = base.transform;
+		thisTransform = base.transform;
 		playerController = GetComponent<CharacterController>();
 	}
 
@@ -51,7 +51,7 @@ public class PlayerMovement : MonoBehaviour
 	/// </summary>
 	private void MovePlayer()
 	{
-		thisPosition = thisTranfrom.position;
+		thisPosition = thisTransform.position;
 		lanePosition = lanePositions[currentLane];
 		speed = Mathf.Lerp(speed, Maxspeed, speedChangeTime);
 		currentSpeed = speed;
@@ -60,7 +60,7 @@ public class PlayerMovement : MonoBehaviour
 		moveDirection *= speed;
 		moveDirection.y -= gravity * Time.deltaTime;
 		playerController.Move(moveDirection * Time.deltaTime);
-		thisTranfrom.position = new Vector3(lanePosition, thisTranfrom.position.y, thisTranfrom.position.z);
+		thisTransform.position = new Vector3(lanePosition, thisTransform.position.y, thisTransform.position.z);
 	}
 
 	public void MoveLeft()
