@@ -219,7 +219,7 @@ public class HurdlesSpawner : MonoBehaviour
 	/// Moves the chosen lane to one of the other two, so the second item never shares the first
 	/// one's lane. The draw of 0..50 out of 0..99 gives the first alternative 51 percent.
 	/// </summary>
-	private void SpawnHurdleOnOtherSlot(int randomLane, Vector3 hurdlepos, int randomHurldeIndex, bool diffHurdles, Hurdle[] myhurdles)
+	private void SpawnHurdleOnOtherSlot(int randomLane, Vector3 hurdlepos, int randomHurdleIndex, bool diffHurdles, Hurdle[] myhurdles)
 	{
 		if (randomLane == 1)
 		{
@@ -260,15 +260,15 @@ public class HurdlesSpawner : MonoBehaviour
 		// Keeps the first item's Z and, when it was in a side lane, drops its x offset by taking
 		// the bare lane position.
 		hurdlepos.x = laneXPositions[randomLane];
-		randomHurldeIndex = UnityEngine.Random.Range(0, myhurdles.Length);
+		randomHurdleIndex = UnityEngine.Random.Range(0, myhurdles.Length);
 		if (diffHurdles)
 		{
 			SpawnRandomHurdle(hurdlepos);
 		}
 		else
 		{
-			hurdlepos.y = myhurdles[randomHurldeIndex].yOffset;
-			GameObject item = SimplePool.Spawn(myhurdles[randomHurldeIndex].gameObject, hurdlepos, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+			hurdlepos.y = myhurdles[randomHurdleIndex].yOffset;
+			GameObject item = SimplePool.Spawn(myhurdles[randomHurdleIndex].gameObject, hurdlepos, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 			activeHurdles.Add(item);
 		}
 	}
