@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs J1 to J18, each through the scene that example/ builds and the commands it takes.
+/// The game played through the scene that example/ builds and the commands it takes.
 /// </summary>
 public class GameTests : SceneTest
 {

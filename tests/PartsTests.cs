@@ -3,7 +3,7 @@ using VacuumShaders.CurvedWorld.Water;
 using Xunit;
 
 /// <summary>
-/// The jobs J19 to J22, each component on an object as a scene would hold it.
+/// Each component on an object as a scene would hold it.
 /// </summary>
 public class PartsTests : SceneTest
 {
