@@ -37,9 +37,7 @@ public class Interpolation : MonoBehaviour
 		}
 		if (t > 1f)
 		{
-			float temp = maximum;
-			maximum = minimum;
-			minimum = temp;
+			(minimum, maximum) = (maximum, minimum);
 			t = 0f;
 			sweepEndedFrame = Time.frameCount;
 		}
